@@ -55,6 +55,9 @@ namespace Tests
             var cities = new CityManager().GetAllByProId(1).Select(c => c.CityId + " " + c.CityName);
             Assert.Equal(new[] { "1 石家庄", "2 唐山" }, cities.OrderBy(c => c));
             Assert.Empty(new CityManager().GetAllByProId(99));
+            // A row that can't be read throws, and its connection still goes back to the pool of one.
+            Assert.Throws<FormatException>(() => new CityManager().GetAllByProId(2));
+            Assert.Equal(2, new CityManager().GetAllByProId(1).Count);
         }
     }
 }

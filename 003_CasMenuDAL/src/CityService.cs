@@ -53,15 +53,15 @@ namespace CasMenuDAL
             // ProvinceId is passed as a parameter rather than concatenated, so the value never
             // becomes SQL text.
             string sql = "select CityName,CityId from City where ProvinceId=@ProvinceId";
-            System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(WebHelp.WebCon.connString);
+            using System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(WebHelp.WebCon.connString);
             connection.Open();
-            System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(sql, connection);
+            using System.Data.SqlClient.SqlCommand command = new System.Data.SqlClient.SqlCommand(sql, connection);
             System.Data.SqlClient.SqlParameter[] parames = { 
                 new System.Data.SqlClient.SqlParameter("@ProvinceId", System.Data.SqlDbType.Int, 4) 
                                                        };
             parames[0].Value = ProvinceId;
             command.Parameters.AddRange(parames);
-            System.Data.SqlClient.SqlDataReader dr = command.ExecuteReader();
+            using System.Data.SqlClient.SqlDataReader dr = command.ExecuteReader();
 
             // An unknown ProvinceId yields no rows and returns an empty list, never null.
             while (dr.Read())
@@ -75,7 +75,7 @@ namespace CasMenuDAL
                 list.Add(City);
             }
 
-            // Cleanup runs only on success; an exception above leaves reader and connection open.
+            // The using declarations above also release reader, command and connection if an exception is thrown.
             dr.Dispose();
             dr.Close();
             command.Dispose();

@@ -48,10 +48,10 @@ namespace CasMenuDAL
             List<Province> list = new List<Province>();
             // No ORDER BY, so list order is whatever SQL Server returns.
             string sql = "select ProvinceId,ProvinceName from Province";
-            SqlConnection connection = new SqlConnection(WebCon.connString);
+            using SqlConnection connection = new SqlConnection(WebCon.connString);
             connection.Open();
-            SqlCommand command = new SqlCommand(sql, connection);
-            SqlDataReader dr = command.ExecuteReader();
+            using SqlCommand command = new SqlCommand(sql, connection);
+            using SqlDataReader dr = command.ExecuteReader();
 
             while (dr.Read())
             {
@@ -67,7 +67,7 @@ namespace CasMenuDAL
             // Close after Dispose is harmless; both are safe to call twice.
             dr.Close();
             command.Dispose();
-            // Skipped if reading throws, so the connection is not returned to the pool then.
+            // If reading throws, the using declarations above return the connection to the pool instead.
             connection.Dispose();
             connection.Close();
             return list;
