@@ -20,7 +20,7 @@ namespace Tests
         {
             string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
             process = Process.Start("python3", new[] { Path.Combine(root, "stubs/sqlserver.py"), "14330",
-                Path.Combine(root, "003_CasMenuDAL/CasMenu.sql"), Path.Combine(root, "tests/data.sql") });
+                Path.Combine(root, "CasMenuDAL/CasMenu.sql"), Path.Combine(root, "tests/data.sql") });
             for (int i = 0; ; i++)
             {
                 try
